@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Closes its panel; if no sibling is still active, the parent image stops catching raycasts.
 /// </summary>
-public class BackButton : MonoBehaviour
+public partial class BackButton : MonoBehaviour
 {
     [SerializeField]
     public GameObject panel;

@@ -11,6 +11,7 @@ public class InGameManager : MonoBehaviour
         COUNT,  //開始カウント
         STOP,   //停止ボタン演出
         RUN,    //通常ループ状態
+        RESULT, //終了後
     };
 
     [HideInInspector] public Dictionary<GameObject, NekoMotion> nekoMotionDat;

@@ -188,7 +188,7 @@ public class NekoFactory : MonoBehaviour
 
             // One-star cats form the normal pool. Any other rarity needs a RareNekoData component
             // and goes through the start conditions below.
-            if (newNekoDat.nekoRarity == NPlaything.RARITY.RARITY_ONE)
+            if (newNekoDat.RarityStarNum == NPlaything.RARITY.RARITY_ONE)
             {
                 normalNekoDat.Add(newNekoDat.nekoId, newNekoDat);
                 normalNeko.Add(newNekoDat.nekoId);

@@ -172,7 +172,7 @@ public class TutorialGameManager : MonoBehaviour {
             int dispNum = 1;
             GameObject[] NumberObj = { TutorialTextManager.instance.nowtext.transform.Find("Num1").gameObject };
             int nowNum = num;
-            numberimage.NumberImageUpadte(nowNum, dispNum, NumberObj);
+            numberimage.NumberImageUpadte(nowNum, dispNum, NumberObj, 0);
             dispNum *= 10;
         }
 
