@@ -1,40 +1,16 @@
-using UnityEngine;
-
 /// <summary>
-/// 日替わりミッションの進み具合(連れてきた猫、お魚、スコアの合計)を管理するクラス
-/// キーは "DailyMission" + Mission.REQUIRE_CATEGORY の名前
+/// 日替わりミッションの進み具合を管理するクラス
 /// </summary>
-public class DailyMissonManager : MonoBehaviour
+public class DailyMissonManager : MissionManager<DailyMissonManager>
 {
-    static DailyMissonManager _instance = null;//インスタンス
     const string MISSION_KEY = "DailyMission";
-
-    public static DailyMissonManager instance
-    {
-        get { return _instance; }
-    }
-
-    void Awake()
-    {
-        if (_instance == null)
-        {
-            _instance = this;
-            DontDestroyOnLoad(gameObject);
-        }
-        else
-        {
-            Destroy(gameObject);
-        }
-    }
 
     /// <summary>
     /// 日替わりミッションの進み具合を0に戻す
     /// </summary>
     public void InitDailymission()
     {
-        SaveData.instance.SaveInt(MISSION_KEY + Mission.REQUIRE_CATEGORY.MISSION_GET_NEKO, 0);
-        SaveData.instance.SaveInt(MISSION_KEY + Mission.REQUIRE_CATEGORY.MISSION_GET_FISH, 0);
-        SaveData.instance.SaveString(MISSION_KEY + Mission.REQUIRE_CATEGORY.MISSION_GET_SCORE, "0");
+        InitMission(MISSION_KEY);
     }
 
     /// <summary>

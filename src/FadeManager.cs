@@ -3,16 +3,13 @@ using UnityEngine.UI;
 
 /// <summary>
 /// 画面のフェード(黒、白)を管理するクラス
-/// FADE_OUTは透明から色へ、FADE_INは色から透明へ変わる。
-/// 白のフェードアウトは演出の切り替え用なので、終わると同じ時間で元に戻る。
-/// 黒でフェードアウトしたままシーンが変わると、フェードアウト後に同じ時間でフェードインする。
+/// FADE_OUTは透明から色へ、FADE_INは色から透明へ変わる
 /// </summary>
 public class FadeManager : MonoBehaviour
 {
     static FadeManager _instance = null;//インスタンス
 
-    [SerializeField]
-    private Image fadeImage = null;//画面を覆う画像
+    Image fadeImage;//画面を覆う画像(同じオブジェクトのImage)
 
     Color fadeColor = Color.black;//フェードの色
     Fade.FADE_TYPE fadeType = Fade.FADE_TYPE.FADE_IN;
@@ -42,14 +39,7 @@ public class FadeManager : MonoBehaviour
             _instance = this;
             DontDestroyOnLoad(gameObject);
 
-            if (fadeImage == null)
-            {
-                fadeImage = GetComponent<Image>();
-            }
-            if (fadeImage == null)
-            {
-                fadeImage = gameObject.AddComponent<Image>();
-            }
+            fadeImage = GetComponent<Image>();
             SetAlpha(0f);
         }
         else
@@ -68,7 +58,7 @@ public class FadeManager : MonoBehaviour
     }
 
     /// <summary>
-    /// 白のフェード開始
+    /// 白のフェード開始 (フェードアウトは終わると同じ時間で元に戻る)
     /// </summary>
     public void WhiteFadeStart(float time, Fade.FADE_TYPE type)
     {

@@ -40,7 +40,10 @@ public class FirstButton : MonoBehaviour {
     public void PushButton()
     {
         if (GameObject.FindObjectOfType<FirstSceneManager>().isSetUp) {
-
+            if (TutorialManager.instance.nowTutorialStage != TutorialManager.TUTORIARUSTAGE.TUTORIAL_END) {
+                TutorialManager.instance.FirstSetUp(GameManager.instance.startTutorial);
+                return;
+            }
             UnityEngine.SceneManagement.SceneManager.LoadScene("Main");
         }
 

@@ -146,6 +146,8 @@ public class GameManager : MonoBehaviour
         // UserIDManager.
         CreateID(UserIDManager.IDNumber.ID1);
         CreateID(UserIDManager.IDNumber.ID2);
+        CreateTutorialManager();
+        if (SaveData.instance.LoadInt(SaveData.NEED_TUTORIAL_KEY, 1) == 0) TutorialManager.instance.nowTutorialStage = TutorialManager.TUTORIARUSTAGE.TUTORIAL_END;
 
 
         if (isDebugMode)

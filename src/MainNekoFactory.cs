@@ -9,7 +9,7 @@ using UnityEngine;
 public class MainNekoFactory : MonoBehaviour
 {
     //遊び場の猫リストのセーブキー
-    public const string PARK_NEKO_LIST_KEY = "ParkNekoListKey";
+    const string PARK_NEKO_LIST_KEY = "ParkNekoListKey";
 
     //遊び場の猫のプレハブ(NekoData, MainNekoMotion, 子に"NekoAnimator"(FriendNekoAnimator))
     [SerializeField] private GameObject nekoPrefab;
@@ -20,9 +20,7 @@ public class MainNekoFactory : MonoBehaviour
 
     private List<GameObject> nekoObjList = new List<GameObject>();
 
-    /// <summary>
-    /// In the park the cats appear only in overview mode, which ParkSceneManager starts itself.
-    /// </summary>
+    //遊び場では俯瞰モードの時にParkSceneManagerが出す
     void Start()
     {
         if (GameManager.instance.gameScene != GameManager.GameScene.GAMESTATE_PARK)

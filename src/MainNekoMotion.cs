@@ -32,7 +32,7 @@ public class MainNekoMotion : MonoBehaviour
             return;
         }
 
-        // A hit keeps the reflected course for a full interval before the next turn.
+        //ぶつかったら跳ね返った向きのまま次の間隔まで進む
         if (ObstacleHitflag)
         {
             ObstacleHitflag = false;

@@ -170,19 +170,9 @@ public class NekoData : MonoBehaviour
         get { return _nekoSoundKey; }
     }
 
-    /// <summary>
-    /// The skill set on this object, else the NekoSkill beside it (a catalogue entry carries its own).
-    /// </summary>
     public NekoSkill nekoSkillData
     {
-        get
-        {
-            if (_nekoSkillData == null)
-            {
-                _nekoSkillData = GetComponent<NekoSkill>();
-            }
-            return _nekoSkillData;
-        }
+        get { return _nekoSkillData; }
     }
 
     public int getSpeed() { return _speed; }
@@ -235,6 +225,6 @@ public class NekoData : MonoBehaviour
         data._gatyaImage = source._gatyaImage;
         data._flavorText = source._flavorText;
         data._nekoSoundKey = source._nekoSoundKey;
-        data._nekoSkillData = source.nekoSkillData;
+        data._nekoSkillData = source._nekoSkillData;
     }
 }

@@ -36,7 +36,6 @@ public class NekoDataManager : MonoBehaviour
         for (int i = 0; i < NekoDataObj.Length; i++)
         {
             NekoData.NekoId id = NekoDataObj[i].GetComponent<NekoData>().nekoId;
-            // A duplicate nekoId throws during Add.
             nekoDatas.Add(id, NekoDataObj[i]);
             nekoIds.Add(id);
         }

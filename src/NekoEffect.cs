@@ -9,14 +9,12 @@ public class NekoEffect : MonoBehaviour
     //trueで再開
     public bool On
     {
-        get { return GetComponent<Animator>().enabled; }
         set { GetComponent<Animator>().enabled = value; }
     }
 
     //trueで停止
     public bool Off
     {
-        get { return !On; }
         set { On = !value; }
     }
 }

@@ -12,9 +12,6 @@ public class ObstacleDestroy : MonoBehaviour
 
     [HideInInspector] public bool isSetUp;
 
-    /// <summary>
-    /// Runs after every Awake, so the map tiles MapFactory creates are in place.
-    /// </summary>
     void Start()
     {
         Vector3 playerPos = GameObject.Find("PlayerNeko").transform.position;
@@ -30,10 +27,7 @@ public class ObstacleDestroy : MonoBehaviour
         StartCoroutine(SetUp());
     }
 
-    /// <summary>
-    /// Destroy takes effect at the end of the frame, so isSetUp waits one frame and MapActiveArea
-    /// never collects a removed obstacle.
-    /// </summary>
+    //破棄はフレームの終わりなので1フレーム待つ
     private IEnumerator SetUp()
     {
         yield return null;

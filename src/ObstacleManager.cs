@@ -45,7 +45,6 @@ public class ObstacleManager : MonoBehaviour
         for (int i = 0; i < obstacleList.Length; i++)
         {
             ObstacleData data = obstacleList[i].GetComponent<ObstacleData>();
-            // A duplicate obstacleID throws during Add.
             obstacleDatas.Add(data.obstacleID, data);
         }
     }

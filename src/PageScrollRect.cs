@@ -77,7 +77,6 @@ public class PageScrollRect : MonoBehaviour
     /// <summary>
     /// 指定したページに合わせる(0で最初のページ)
     /// </summary>
-    /// <param name="page"></param>
     public void CursulPageAwake(int page)
     {
         SetPage(-page);

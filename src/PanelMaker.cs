@@ -16,11 +16,7 @@ public class PanelMaker : MonoBehaviour
         panel.transform.localPosition = pos;
 
         //パネルの後ろをタッチできないようにする(BackButtonで戻す)
-        Image image = GetComponent<Image>();
-        if (image != null)
-        {
-            image.raycastTarget = true;
-        }
+        GetComponent<Image>().raycastTarget = true;
         return panel;
     }
 

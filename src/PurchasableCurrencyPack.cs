@@ -1,5 +1,5 @@
 /// <summary>
-/// 課金通貨のパック (購入の処理はまだない)
+/// 課金通貨のパック
 /// </summary>
 public class PurchasableCurrencyPack
 {

@@ -42,16 +42,13 @@ public class ResultManager : MonoBehaviour
     private int resultNekoNum;
     private float time;
 
-    /// <summary>
-    /// InGameManager stays reachable through its static instance after the Game scene is gone.
-    /// </summary>
     void Start()
     {
         InGameManager inGameManager = InGameManager.instance;
         nekoNum = inGameManager.lastCatNum;
         score = inGameManager.lastScoreNum;
         fishNum = inGameManager.lastFishNum;
-        // The player's cat is in the list too.
+        //プレイヤー猫も含む
         resultNekoNum = inGameManager.ResultNekoList.Count;
 
         PlayerDataManager.instance.AddFish(fishNum);
@@ -86,7 +83,7 @@ public class ResultManager : MonoBehaviour
         switch (resultState)
         {
             case ResultState.RESULTSTATE_CAT:
-                // The cat count rises as the cats come into view.
+                //画面に入った猫の数だけ数える
                 ShowValues(cameraCatNum < nekoNum ? cameraCatNum : nekoNum, 0);
                 if (cameraCatNum >= resultNekoNum)
                 {

@@ -8,7 +8,7 @@ using UnityEngine;
 
 /// <summary>
 /// セーブデータの暗号化、復号化を行うクラス
-/// Rijndael (256 bit block), CBC, PKCS7. The key and IV are 32-character strings; the cipher text is Base64.
+/// Rijndael(256bitブロック)、CBC、PKCS7。暗号文はBase64
 /// </summary>
 public class Rijndael : MonoBehaviour
 {

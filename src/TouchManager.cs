@@ -66,8 +66,6 @@ public class TouchManager : MonoBehaviour
     /// <summary>
     /// このフレームで押した位置がオブジェクトの範囲内か
     /// </summary>
-    /// <param name="obj"></param>
-    /// <returns></returns>
     public static bool IsTouchObject(GameObject obj)
     {
         if (!Input.GetMouseButtonDown(0))

@@ -8,7 +8,7 @@ public class ToyButtonMaker : MonoBehaviour {
 
     //ボタンのプレハブ(ImageとButtonを持つ)
     [SerializeField]
-    GameObject buttonPrefab;
+    private GameObject buttonPrefab;
 
     //表示するレアリティ
     public NPlaything.RARITY SelectStar;

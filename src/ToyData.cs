@@ -89,7 +89,6 @@ public class ToyData : MonoBehaviour
     /// <summary>
     /// 他のおもちゃのデータを写す
     /// </summary>
-    /// <param name="src"></param>
     public void Copy(ToyData src)
     {
         _toyID = src._toyID;

@@ -45,6 +45,7 @@ public class TutorialManager : MonoBehaviour
         }
 
         _instance = this;
+        DontDestroyOnLoad(gameObject);
     }
 
     public void ObjActiveOff()
