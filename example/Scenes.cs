@@ -33,6 +33,11 @@ public static partial class Scenes
     static partial void RegisterGame();
     static partial void RegisterCapsule();
     static partial void RegisterPark();
+    // what each part of the game adds to the main screen
+    static partial void MainOptions(GameObject ui, bool tutorial);
+    static partial void MainReady(GameObject ui, bool tutorial);
+    static partial void MainDictionary(GameObject ui, bool tutorial);
+    static partial void MainPresents(GameObject ui, bool tutorial);
 
     /// <summary>Loads the first scene and runs the splash until the title is shown.</summary>
     public static void Launch()
@@ -281,6 +286,10 @@ public static partial class Scenes
         Button game = Button("GameButton", ui, () => GameManager.instance.ChangeScene("Game"));
         Button park = Button("ParkButton", ui, () => GameManager.instance.ChangeScene("TestPark"));
         Button capsule = Button("CapsuleButton", ui, () => GameManager.instance.ChangeScene("PlaythingCapsule"));
+        MainOptions(ui, tutorial);
+        MainReady(ui, tutorial);
+        MainDictionary(ui, tutorial);
+        MainPresents(ui, tutorial);
         if (!tutorial)
         {
             return;
