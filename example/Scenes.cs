@@ -177,7 +177,7 @@ public static partial class Scenes
         Obj("DailyMissonManager", (Transform)null, typeof(DailyMissonManager));
         Obj("WeeklyMissionManager", (Transform)null, typeof(WeeklyMissionManager));
         Obj("TouchManager", (Transform)null, typeof(TouchManager));
-        Obj("AspectCamera", (Transform)null, typeof(AspectCamera));
+        Set(Obj("AspectCamera", (Transform)null, typeof(AspectCamera)).GetComponent<AspectCamera>(), "portrate", true);
         Set(Obj("EscapeManager", (Transform)null, typeof(EscapeManager)).GetComponent<EscapeManager>(), "EscapePanel", Panel("EscapePanel"));
 
         GameObject ad = Obj("AdfurikunManager", (Transform)null, typeof(AdfurikunUtility), typeof(AdfurikunMovieInterstitialUtility), typeof(AdfurikunMovieRewardUtility), typeof(AdfurikunManager));
@@ -297,9 +297,9 @@ public static partial class Scenes
 
         game.onClick.RemoveAllListeners();
         park.onClick.RemoveAllListeners();
-        Button present = Button("PresentButton", ui);
-        Button dictionary = Button("DictionaryButton", ui);
-        Button panelBack = Button("PanelBackButton", ui);
+        Button present = Found("PresentButton", ui);
+        Button dictionary = Found("DictionaryButton", ui);
+        Button panelBack = Found("PanelBackButton", ui);
         GameObject guide = Obj("TutorialMainManager", (Transform)null, typeof(TutorialMainManager));
         TutorialObjActive objActive = Set(Obj("TutorialObjActive", (Transform)null, typeof(TutorialObjActive)).GetComponent<TutorialObjActive>(),
             "OffObj", new GameObject[0], "OnObj", new GameObject[0], "Offbutton", new[] { game, park, capsule, present, dictionary, panelBack });
@@ -308,7 +308,24 @@ public static partial class Scenes
         Set(manager, "PresentButton", present, "DictinaryButton", dictionary, "GameButton", game, "ParkButton", park, "panelBackButton", panelBack,
             "Dictinaryrrow", Arrow("DictionaryArrow", ui), "GameArrow", Arrow("GameArrow", ui), "PresentArrow", Arrow("PresentArrow", ui),
             "panelBackArrow", Arrow("PanelBackArrow", ui), "parkArrow", Arrow("ParkArrow", ui), "TutorialButton", start.gameObject,
-            "tutorialobjSet", objActive, "TutorialPanel1", Panel("TutorialPanel1"), "TutorialPanel2", Panel("TutorialPanel2"), "TutorialPanel4", Panel("TutorialPanel4"));
+            "tutorialobjSet", objActive, "TutorialPanel1", GiftPanel("TutorialPanel1"), "TutorialPanel2", Panel("TutorialPanel2"), "TutorialPanel4", GiftPanel("TutorialPanel4"));
+    }
+
+    /// <summary>The button of that name the main screen's parts made, else a new one.</summary>
+    static Button Found(string name, GameObject ui)
+    {
+        Transform found = ui.transform.Find(name);
+        return found != null ? found.GetComponent<Button>() : Button(name, ui);
+    }
+
+    /// <summary>A tutorial panel whose button hands over a present and closes it.</summary>
+    static GameObject GiftPanel(string name)
+    {
+        GameObject panel = Panel(name, typeof(TutoriaPanel), typeof(PresentData));
+        Set(panel.GetComponent<PresentData>(), "_reward", Mission.REWARD_CATEGORY.REWARD_FISH, "_rewardNum", 300);
+        Button ok = Button("PresentButton", panel, panel.GetComponent<TutoriaPanel>().Present);
+        ok.onClick.AddListener(panel.transform.Find("BackButton").GetComponent<BackButton>().PushButton);
+        return panel;
     }
 
     static GameObject Arrow(string name, GameObject parent)

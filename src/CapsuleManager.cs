@@ -302,11 +302,10 @@ public class CapsuleManager : MonoBehaviour {
 		PaymentCurrency (capRarity, sum);
 		//ノーマルレアどっち？
 		ToyData nowSelectToy;
-		// At tutorial stage 11 the first draw uses the SRARE table, but redraws fall back to the
-		// button's rarity.
 		if (TutorialManager.instance.nowTutorialStage == TutorialManager.TUTORIARUSTAGE.TUTORIAL_11) {
 			//チュートリアル用かな(ネコをロックオンさせるため、演出側でSRareを設定)
-			nowSelectToy = CapsuleSelect (Capsule.CAPSULE_RARITY.SRARE);
+			capRarity = Capsule.CAPSULE_RARITY.SRARE;
+			nowSelectToy = CapsuleSelect (capRarity);
 		} else {
 			nowSelectToy = CapsuleSelect (capRarity);
 		}

@@ -296,6 +296,7 @@ public class FiverBarManager : MonoBehaviour
 
             FiverBg.SetActive(true);
             StopTime.SetActive(true);
+            InGameManagerCs.NekoCollisionOn();
 
         }
         else
@@ -319,6 +320,7 @@ public class FiverBarManager : MonoBehaviour
 
             FiverBg.SetActive(false);
             StopTime.SetActive(false);
+            InGameManagerCs.Invoke("NekoCollisionOff", 3f);
         }
     }
 

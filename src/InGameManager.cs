@@ -154,6 +154,7 @@ public class InGameManager : MonoBehaviour
             nekoMotionDat = new Dictionary<GameObject, NekoMotion>();
             
             mode = INGAMEMODE.START;
+            AudioManager.instance.Stop("01_home");
             AudioManager.instance.PlayBGM("04_ingame", true);
 
             SetUp();
@@ -722,8 +723,30 @@ public class InGameManager : MonoBehaviour
         }
     }
 
-    void PlayerHitStrayNeko()
+    //プレイヤー猫が触れた野良猫を最後尾につなげる
+    public void PlayerHitStrayNeko(GameObject neko)
     {
+        NekoData data = neko.GetComponent<NekoData>();
+        NekoMotion motion = GetNekoMotion(neko);
+        if (data.nekoKind != NekoData.NekoKind.NEKOKIND_STRAY || motion.invincibleTime > 0)
+        {
+            return;
+        }
+        data.nekoKind = NekoData.NekoKind.NEKOKIND_FOLLOWING;
+        motion.nekoListNum = NekoList.Count;
+        NekoList.Add(neko);
+        NormalStrayNekoActiveList.Remove(neko);
+        ConnectNekoColor.Add(data.nekoColor);
+        //くわえていたお魚をもらう
+        GameObject fish = neko.transform.Find("fishAnimatorPrefab").gameObject;
+        if (fish.activeSelf)
+        {
+            fish.SetActive(false);
+            fishCount++;
+        }
+        nekoContinuity++;
+        ConnectCatTime++;
+        FiverBarManager.instance.AddFiverGauge();
     }
 
     //一時停止

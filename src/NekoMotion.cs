@@ -485,6 +485,25 @@ public class NekoMotion : MonoBehaviour
         }
     }
 
+    //プレイヤー猫が野良猫(NekoBox)や障害物に触れた時
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (nekoDataCs.nekoKind != NekoData.NekoKind.NEKOKIND_PLAYER || (TutorialGameManager.instance != null && TutorialGameManager.instance.noCollision))
+        {
+            return;
+        }
+        if (collision.tag == "NekoBox")
+        {
+            inGameManagerCs.PlayerHitStrayNeko(collision.transform.root.gameObject);
+        }
+        else if (collision.tag == "Obstacle" && !nekoHitFlag && !nekoGuardFlag)
+        {
+            release++;
+            inGameManagerCs.hitCount++;
+            nekoHitFlag = true;
+        }
+    }
+
     public virtual void Homing(GameObject targetNekoObj)
     {
         // A follower slows by 0.1 per frame for about 60 frames, then matches the player's speed;

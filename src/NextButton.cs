@@ -15,11 +15,7 @@ public class NextButton : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// gameManagerCs is looked up only when testResult is true; otherwise the non-movie path
-		// below dereferences null.
-		if (testResult) {
-			gameManagerCs = GameObject.Find ("GameManager").GetComponent<GameManager> ();
-		}
+		gameManagerCs = GameObject.Find ("GameManager").GetComponent<GameManager> ();
 		resultManager = GameObject.Find ("ResultManager").GetComponent<ResultManager>();
 	}
 	/// <summary>

@@ -52,8 +52,8 @@ public class ParkDataManager : MonoBehaviour
             ToyData data = toysInParkData[i].GetComponent<ToyData>();
             ToyData Convdata = new ToyData();
 
-            // Plain PlayerPrefs ints, not via SaveData: -1 means nothing stored for the slot.
-            int placeToy = PlayerPrefs.GetInt("toysInPark" + i, -1);
+            // The toy the park saved for the slot of this name; -1 means nothing stored for the slot.
+            int placeToy = SaveData.instance.LoadInt(ParkSceneManager.PARK_TOYS + toysInParkData[i].name, -1);
             int rockFlag = PlayerPrefs.GetInt("toysInPark:rockFlag" + i, 0);
 
             noneFlag.Add(false);

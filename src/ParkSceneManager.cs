@@ -28,8 +28,8 @@ public class ParkSceneManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Set true on press release and false when a move starts, so one drag gesture can trigger at
-    /// most one move.
+    /// Set true on entering overview and on press release and false when a move starts, so one drag
+    /// gesture can trigger at most one move.
     /// </summary>
     public bool CanDrag
     {
@@ -1023,6 +1023,7 @@ public class ParkSceneManager : MonoBehaviour {
             Signboard.SetActive(false);
             
             touchEventHandler.SetActive(true);
+            CanDrag = true;
             overLookObj.SetActive(false);
             overLookingLogo.SetActive(true);
             foreach (GameObject obj2 in toys)

@@ -34,6 +34,7 @@ public class ReadyButtom : MonoBehaviour
     {
         IsSelect = false;
         gameObject.GetComponent<Image>().sprite = m_Sprite[0];
+        SkillManager.readyButtoms.Add(this);
 
     }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using NEKOSKILL;
 
@@ -13,6 +14,9 @@ public class SkillManager : MonoBehaviour
     {
         get { return _instance; }
     }
+
+    //準備画面に出たアイテム(シーンが変わっても選ばれたかを読めるように残し、ゲーム開始時に使い切る)
+    public static readonly List<ReadyButtom> readyButtoms = new List<ReadyButtom>();
 
     //加算
     public float SpeedUpValue { get; private set; }
@@ -97,7 +101,7 @@ public class SkillManager : MonoBehaviour
     /// </summary>
     public void SetItemSkill()
     {
-        foreach (ReadyButtom item in FindObjectsOfType<ReadyButtom>())
+        foreach (ReadyButtom item in readyButtoms)
         {
             if (!item.IsSelect)
             {
@@ -123,5 +127,6 @@ public class SkillManager : MonoBehaviour
                     break;
             }
         }
+        readyButtoms.Clear();
     }
 }

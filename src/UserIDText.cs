@@ -20,5 +20,6 @@ public class UserIDText : MonoBehaviour
     void OnEnable()
     {
         Text text = GetComponent<Text>();
+        text.text = string.Empty + GameManager.instance.userID;
     }
 }

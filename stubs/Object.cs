@@ -69,7 +69,10 @@ namespace UnityEngine {
 			copy.transform.rotation = src.transform.rotation;
 			copy.transform.localPosition = position ?? src.transform.position;
 			foreach (Object o in map.Values)
-				if (o is Component c) Repoint(c, c.GetType(), map, 0);
+				if (o is Component c) {
+					Repoint(c, c.GetType(), map, 0);
+					if (c is UI.Button b) b.onClick.Repoint(map);
+				}
 			EngineHost.Activate(copy);
 			return map[original];
 		}

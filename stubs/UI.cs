@@ -13,6 +13,13 @@ namespace UnityEngine.Events {
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
 
+		// シーンで設定した呼び先は、複製した階層内なら複製先を呼ぶ
+		internal void Repoint(Dictionary<Object, Object> map) {
+			for (int i = 0; i < listeners.Count; i++)
+				if (listeners[i].Target is Object t && map.TryGetValue(t, out Object m))
+					listeners[i] = (UnityAction)System.Delegate.CreateDelegate(typeof(UnityAction), m, listeners[i].Method);
+		}
+
 		public void Invoke() {
 			foreach (UnityAction call in listeners.ToArray()) call();
 		}
