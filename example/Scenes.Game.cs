@@ -9,7 +9,7 @@ public static partial class Scenes
     static partial void RegisterGame()
     {
         EngineHost.AddScene("Game", () => Game(false));
-        EngineHost.AddScene("TutorialGame", () => Game(true));
+        EngineHost.AddScene("TutorialGame", () => { Camera(); TutorialGuide(); });
         EngineHost.AddScene("TutorialGame2", () => Game(true));
         EngineHost.AddScene("Result", Result);
     }
@@ -102,7 +102,7 @@ public static partial class Scenes
         NekoFactory factory = Set(Obj("NekoFactory", (Transform)null, typeof(NekoFactory)).GetComponent<NekoFactory>(),
             "NekoDataObj", stray, "naturalTable", circling, "laidBackTable", sleeping, "chatterTable", sleeping, "hardWorkerTable", sleeping,
             "impatientTable", sleeping, "naughtyTable", sleeping, "tomoneko", cutInRoot.GetComponent<TomoNekoCutIn>());
-        factory.MaxNekoFactoryNum = 6;
+        factory.MaxNekoFactoryNum = tutorial ? 14 : 6;   // the tutorial run catches 5, then fills the fever gauge from 0.7
         factory.MaxActiveNekoNum = 3;
         factory.fishLotteryCircling = new[] { 0, 1, 0, 0 };
         factory.fishLotteryGetawy = new[] { 1, 0, 0, 0 };
@@ -142,14 +142,18 @@ public static partial class Scenes
         Obj("ObstacleDestroy", (Transform)null, typeof(ObstacleDestroy));
         Obj("MapActiveArea", (Transform)null, typeof(MapActiveArea));
         Set(Obj("MissionFactory", (Transform)null, typeof(MissionFactory)).GetComponent<MissionFactory>(), "MissionDataObj", missionObj).MissionMax = 2;
-        if (!tutorial)
+        if (tutorial)
         {
-            return;
+            TutorialGuide();
         }
+    }
 
+    /// <summary>The tutorial's guide: its texts (UICanvas/PanelMaker) and a next button shown when they end.</summary>
+    static void TutorialGuide()
+    {
         GameObject guide = Obj("TutorialGameManager", (Transform)null, typeof(TutorialGameManager));
-        Canvas();
-        GameObject nextButton = Button("TutorialNextButton", canvas, guide.GetComponent<TutorialGameManager>().NextButtom).gameObject;
+        GameObject nextButton = Button("TutorialNextButton", Canvas(), guide.GetComponent<TutorialGameManager>().NextButtom).gameObject;
+        nextButton.SetActive(false);
         Set(Obj("TutorialObjActive", (Transform)null, typeof(TutorialObjActive)).GetComponent<TutorialObjActive>(),
             "OffObj", new[] { nextButton }, "OnObj", new[] { nextButton }, "Offbutton", new Button[0]);
     }

@@ -145,7 +145,8 @@ public static partial class Scenes
         Camera();
 
         GameObject tutorialText = EngineHost.CreatePrefab("TutorialTextManager");
-        GameObject[] texts = new GameObject[10];
+        // 11: the load of stage 2 steps past the first text (TutorialManager.ChangeScene), the fever's Text11 shows the 11th
+        GameObject[] texts = new GameObject[11];
         for (int i = 0; i < texts.Length; i++)
         {
             texts[i] = EngineHost.CreatePrefab("TutorialText" + (i + 1));
@@ -300,6 +301,12 @@ public static partial class Scenes
         Button present = Found("PresentButton", ui);
         Button dictionary = Found("DictionaryButton", ui);
         Button panelBack = Found("PanelBackButton", ui);
+        // the steps with no handler of their own: the stage moves on and the scene loads
+        park.onClick.AddListener(() => { TutorialManager.instance.NextTutorialStage(); GameManager.instance.ChangeScene("TutorialTestPark"); });
+        game.onClick.AddListener(() => { TutorialManager.instance.NextTutorialStage(); GameManager.instance.ChangeScene("Game"); });
+        BackButtonManager back = Set(Obj("BackButtonManager", (Transform)null, typeof(BackButtonManager)).GetComponent<BackButtonManager>(),
+            "middlePanelMaker", ui.transform.Find("MiddlePanelMaker").GetComponent<MiddlePanelMaker>(), "panelMaker", ui.transform.Find("PanelMaker").GetComponent<PanelMaker>());
+        panelBack.onClick.AddListener(back.PushBackButton);
         GameObject guide = Obj("TutorialMainManager", (Transform)null, typeof(TutorialMainManager));
         TutorialObjActive objActive = Set(Obj("TutorialObjActive", (Transform)null, typeof(TutorialObjActive)).GetComponent<TutorialObjActive>(),
             "OffObj", new GameObject[0], "OnObj", new GameObject[0], "Offbutton", new[] { game, park, capsule, present, dictionary, panelBack });

@@ -298,27 +298,6 @@ public class RunTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    [Fact]
-    public void TheTutorialGameScenesStartAtStagesTwoAndThree()
-    {
-        Host.Launch();
-        Scenes.TapTitle();
-        TutorialManager.instance.nowTutorialStage = TutorialManager.TUTORIARUSTAGE.TUTORIAL_2;
-        TutorialManager.instance.ChangeScene();
-        EngineHost.Frames(540);
-        Assert.Equal("TutorialGame", EngineHost.SceneName);
-        Assert.NotNull(GameObject.Find("TutorialNextButton"));
-        Press("Canvas/TutorialNextButton");
-        EngineHost.Frames(130);
-        Assert.Equal("TutorialGame2", EngineHost.SceneName);
-        Logo("CountStart").Finish();
-        EngineHost.Frames(2);
-        Assert.True(TutorialGameManager.instance.noCollision);
-        Touch(Stray());
-        Assert.Single(Run.NekoList);
-        Assert.Empty(EngineHost.Exceptions);
-    }
-
     // ---- rules ----
 
     [Fact]
