@@ -128,16 +128,23 @@ public static partial class Scenes
         return button;
     }
 
+    /// <summary>A dictionary's "Scroll View": its Content, where the maker puts a button a toy or cat, perPage to a page.</summary>
+    static GameObject PagedContent<T>(GameObject panel, string button, int perPage) where T : Component
+    {
+        GameObject view = Obj("Scroll View", panel, typeof(Image), typeof(PageScrollRect));
+        GameObject content = Obj("Content", view, typeof(T));
+        Set(content.GetComponent<T>(), "buttonPrefab", ListButton(button));
+        Set(view.GetComponent<PageScrollRect>(), "content", content.GetComponent<RectTransform>(), "pageWidth", 600f, "pageButtonNum", perPage);
+        return content;
+    }
+
     /// <summary>The toy select panel: toy buttons a rarity at a time, page arrows, the detail, change / put away / back.</summary>
     static GameObject ToySelectPanel(Sprite none)
     {
         GameObject panel = EngineHost.CreatePrefab("ToySelectPanel");
         panel.AddComponent<Image>();
         ToyDictionary dictionary = panel.AddComponent<ToyDictionary>();
-        GameObject view = Obj("Scroll View", panel, typeof(Image), typeof(PageScrollRect));
-        GameObject content = Obj("Content", view, typeof(ToyButtonMaker));
-        Set(content.GetComponent<ToyButtonMaker>(), "buttonPrefab", ListButton("ToyButton"));
-        Set(view.GetComponent<PageScrollRect>(), "content", content.GetComponent<RectTransform>(), "pageWidth", 600f, "pageButtonNum", 1);
+        GameObject content = PagedContent<ToyButtonMaker>(panel, "ToyButton", 1);
 
         ToyDictionaryButton pages = Obj("Pages", panel, typeof(ToyDictionaryButton)).GetComponent<ToyDictionaryButton>();
         Set(pages, "NextArrow", Button("NextArrow", pages.gameObject, pages.PushArrowNext).gameObject, "BackArrow", Button("BackArrow", pages.gameObject, pages.PushArrowBuck).gameObject,
@@ -163,10 +170,7 @@ public static partial class Scenes
         GameObject panel = EngineHost.CreatePrefab("NekoDictionaryPanel");
         panel.AddComponent<Image>();
         NekoDictionary dictionary = panel.AddComponent<NekoDictionary>();
-        GameObject view = Obj("Scroll View", panel, typeof(Image), typeof(PageScrollRect));
-        GameObject content = Obj("Content", view, typeof(NekoButtonMaker));
-        Set(content.GetComponent<NekoButtonMaker>(), "buttonPrefab", ListButton("NekoButton"));
-        Set(view.GetComponent<PageScrollRect>(), "content", content.GetComponent<RectTransform>(), "pageWidth", 600f, "pageButtonNum", 2);
+        GameObject content = PagedContent<NekoButtonMaker>(panel, "NekoButton", 2);
 
         NekoDictionaryButton pages = Obj("Pages", panel, typeof(NekoDictionaryButton)).GetComponent<NekoDictionaryButton>();
         Set(pages, "NextArrow", Button("NextArrow", pages.gameObject, pages.PushArrowNext).gameObject, "BackArrow", Button("BackArrow", pages.gameObject, pages.PushArrowBuck).gameObject);

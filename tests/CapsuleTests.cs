@@ -8,8 +8,7 @@ public class CapsuleTests
 {
     static void Tap(string name)
     {
-        GameObject.Find(name).GetComponent<Button>().onClick.Invoke();
-        EngineHost.Frames(2);
+        Host.Press(name, 2);
     }
 
     /// <summary>The newest panel a panel maker holds, or null.</summary>

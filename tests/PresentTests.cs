@@ -6,8 +6,7 @@ public class PresentTests
 {
     static void Press(string path)
     {
-        GameObject.Find(path.Split('/')[0]).transform.Find(path.Substring(path.IndexOf('/') + 1)).GetComponent<Button>().onClick.Invoke();
-        EngineHost.Frames(2);
+        Host.Press(path, 2);
     }
 
     [Fact]

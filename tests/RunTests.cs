@@ -22,7 +22,7 @@ public class RunTests
         EngineHost.Frames(2);
     }
 
-    static CountLogo Logo(string name)
+    internal static CountLogo Logo(string name)
     {
         return GameObject.Find("Canvas").transform.Find("StartCount/" + name).GetComponent<CountLogo>();
     }
@@ -38,7 +38,7 @@ public class RunTests
         EngineHost.Send(Player, "OnTriggerEnter2D", (other.transform.Find("NekoBox") ?? other.transform).GetComponent<BoxCollider2D>());
     }
 
-    static void Catch(int n)
+    internal static void Catch(int n)
     {
         for (int i = 0; i < n; i++)
         {
@@ -49,12 +49,12 @@ public class RunTests
 
     static void Press(string path)
     {
-        GameObject.Find(path.Split('/')[0]).transform.Find(path.Substring(path.IndexOf('/') + 1)).GetComponent<Button>().onClick.Invoke();
+        Host.Press(path, 0);
     }
 
     static string Shown(string path)
     {
-        Transform t = GameObject.Find(path.Split('/')[0]).transform.Find(path.Substring(path.IndexOf('/') + 1));
+        Transform t = Host.At(path);
         return t.GetComponent<Text>() != null ? t.GetComponent<Text>().text : t.GetComponent<Image>().sprite.name;
     }
 

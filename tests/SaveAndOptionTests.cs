@@ -11,8 +11,7 @@ public class SaveAndOptionTests
 {
     static void Press(string name)
     {
-        GameObject.Find(name).GetComponent<Button>().onClick.Invoke();
-        EngineHost.Frame();
+        Host.Press(name, 1);
     }
 
     static string TextOf(string name)

@@ -10,16 +10,10 @@ public class TutorialTests
     static Stage Now { get { return TutorialManager.instance.nowTutorialStage; } }
     static InGameManager Run { get { return InGameManager.instance; } }
 
-    static Transform At(string path)
-    {
-        int slash = path.IndexOf('/');
-        return GameObject.Find(path.Substring(0, slash)).transform.Find(path.Substring(slash + 1));
-    }
-
     /// <summary>A press: the button's onClick, or a panel's BackButton.</summary>
     static void Press(string path, int frames = 3)
     {
-        Transform t = At(path);
+        Transform t = Host.At(path);
         if (t.GetComponent<Button>() != null) t.GetComponent<Button>().onClick.Invoke();
         else t.GetComponent<BackButton>().PushButton();
         EngineHost.Frames(frames);
@@ -38,23 +32,6 @@ public class TutorialTests
             .GetValue(Object.FindObjectOfType<TutorialObjActive>());
         Assert.Equal(button == null ? new string[0] : new[] { button }, locked.Where(b => b.interactable).Select(b => b.name));
         Assert.Equal(arrow == null ? new string[0] : new[] { arrow }, Object.FindObjectsOfType<Image>().Where(i => i.name.EndsWith("Arrow")).Select(i => i.name));
-    }
-
-    /// <summary>The countdown's last animation event, as the engine sends it once the count has played.</summary>
-    static void CountEnds()
-    {
-        GameObject.Find("Canvas").transform.Find("StartCount/CountStart").GetComponent<CountLogo>().Finish();
-        EngineHost.Frames(2);
-    }
-
-    /// <summary>The player cat's contact with the first stray's NekoBox.</summary>
-    static void Catch(int n)
-    {
-        for (int i = 0; i < n; i++)
-        {
-            EngineHost.Send(GameObject.Find("PlayerNeko"), "OnTriggerEnter2D", Run.NormalStrayNekoActiveList[0].transform.Find("NekoBox").GetComponent<BoxCollider2D>());
-            EngineHost.Frames(10);
-        }
     }
 
     [Fact]
@@ -82,16 +59,17 @@ public class TutorialTests
         Press("UICanvas/TutorialNextButton", 130);
         Assert.Equal("TutorialGame2", EngineHost.SceneName);
         Assert.Equal(Stage.TUTORIAL_3, Now);
-        CountEnds();
+        RunTests.Logo("CountStart").Finish();
+        EngineHost.Frames(2);
         Assert.Equal(new[] { "TutorialText4(Clone)" }, Texts());
-        Catch(1);
+        RunTests.Catch(1);
         Assert.Single(Run.NekoList);
         EngineHost.Frames(28 * 60);
 
         // stage 4: five cats caught, counted on the text, the clear image
         Assert.Equal(Stage.TUTORIAL_4, Now);
         Assert.Equal(new[] { "TutorialText8(Clone)" }, Texts());
-        Catch(5);
+        RunTests.Catch(5);
         Transform shown = Object.FindObjectOfType<TutorialText>().transform;
         Assert.Equal("number_5", shown.Find("Num1").GetComponent<Image>().sprite.name);
         Assert.True(shown.Find("ClearImage").gameObject.activeSelf);
@@ -103,7 +81,7 @@ public class TutorialTests
         // stage 6: the gauge starts at 0.7, six more cats start the fever, its end ends the tutorial game
         Assert.Equal(Stage.TUTORIAL_6, Now);
         Assert.Equal(0.7f, FiverBarManager.instance.fiverGauge);
-        Catch(6);
+        RunTests.Catch(6);
         Assert.True(FiverBarManager.instance.infiver);
         Assert.Equal(new[] { "TutorialText11(Clone)" }, Texts());
         EngineHost.Frames(12 * 60);
@@ -158,7 +136,7 @@ public class TutorialTests
         Assert.Equal("TutorialMain", EngineHost.SceneName);
         Guided("DictionaryButton", "DictionaryArrow");
         Press("UICanvas/DictionaryButton");
-        Transform cats = At("UICanvas/MiddlePanelMaker/NekoDictionaryPanel(Clone)/Scroll View/Content");
+        Transform cats = Host.At("UICanvas/MiddlePanelMaker/NekoDictionaryPanel(Clone)/Scroll View/Content");
         cats.GetChild(0).GetComponent<Button>().onClick.Invoke();
         Assert.NotNull(GameObject.Find("TutorialArrow"));
         cats.GetChild(2).GetComponent<Button>().onClick.Invoke();
@@ -171,8 +149,9 @@ public class TutorialTests
         Press("UICanvas/GameButton", 130);
         Assert.Equal("Game", EngineHost.SceneName);
         Assert.Equal(Stage.TUTORIAL_16, Now);
-        CountEnds();
-        Catch(1);
+        RunTests.Logo("CountStart").Finish();
+        EngineHost.Frames(2);
+        RunTests.Catch(1);
         EngineHost.Frames(62 * 60);
         Press("UICanvas/SkipButton", 1);
         Press("UICanvas/NextButton");
@@ -212,7 +191,8 @@ public class TutorialTests
         Scenes.TapTitle();
         TutorialManager.instance.nowTutorialStage = Stage.TUTORIAL_15;
         Press("UICanvas/GameButton", 130);
-        CountEnds();
+        RunTests.Logo("CountStart").Finish();
+        EngineHost.Frames(2);
         Press("Canvas/EndButton", 60);
         Assert.Equal("TutorialMain", EngineHost.SceneName);
         Assert.Equal(Stage.TUTORIAL_15, Now);
