@@ -14,10 +14,12 @@ public static class Program
 
         Scenes.Launch();
         Scenes.TapTitle();
+        Scenes.LoginBonusEnd();
         EngineHost.Quit();
 
         Console.WriteLine("user ID:       " + GameManager.instance.userID);
         Console.WriteLine("first start:   " + (GameManager.instance.firstStartUp ? "yes" : "no"));
+        Console.WriteLine("login:         " + GameManager.instance.loginInfo);
         Console.WriteLine("stamina:       " + StaminaManager.instance.staminaCount);
         Console.WriteLine("fish:          " + PlayerDataManager.instance.fishNum);
         Console.WriteLine("tickets:       " + PurchasableCurrencyManager.instance.currencyCount);

@@ -31,4 +31,13 @@ public static partial class Scenes
         reward.SetActive(false);
         Set(bonus.GetComponent<LoginBonusContets>(), "animationImage", reward, "reward", Mission.REWARD_CATEGORY.REWARD_TICKET, "rewardNum", 5);
     }
+
+    /// <summary>Frames through the fade; where the login bonus has played, the end of its animation, as its animation event sends it.</summary>
+    public static void LoginBonusEnd()
+    {
+        for (int i = 0; i < 300 && FadeManager.instance.IsFade; i++) EngineHost.Frame();
+        EngineHost.Frames(2);
+        LoginBonusContets bonus = GameObject.FindObjectOfType<LoginBonusContets>();
+        if (bonus != null && bonus.transform.Find("RewardImage").gameObject.activeSelf) bonus.SendContents();
+    }
 }

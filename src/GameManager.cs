@@ -180,6 +180,9 @@ public class GameManager : MonoBehaviour
                 gameScene = GameScene.GAMESTATE_PARK;
                 break;
             case "Game":
+                // スタミナが無ければ出撃しない、あれば1消費する
+                if (StaminaManager.instance.staminaCount <= 0) return;
+                StaminaManager.instance.AddStamina(-1);
                 gameScene = GameScene.GAMESTATE_INGAME;
                 break;
             case "Result":

@@ -23,7 +23,12 @@ public class LoginBonusContets : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+        // 起動して最初のメイン画面で、前回のログインから日付が変わっていれば演出開始
+        if (GameManager.instance.gameScene == GameManager.GameScene.GAMESTATE_FIRST
+            && GameManager.instance.loginInfo >= ApplicationData.LOGINSTATE.LOGINSTATE_NEXTDAY)
+        {
+            StartAnimation();
+        }
 	}
 
     /// <summary>

@@ -58,20 +58,25 @@ public class PresentTests
     }
 
     [Fact]
-    public void TheLoginBonusShowsAfterTheFadeAndGrantsItsReward()
+    public void ANextDayLaunchShowsTheLoginBonusOnceAndItsEndGrantsTheReward()
     {
-        Host.LaunchToMain();
-        LoginBonusContets bonus = GameObject.FindObjectOfType<LoginBonusContets>();
-        GameObject image = bonus.transform.Find("RewardImage").gameObject;
-        FadeManager.instance.BlackFadeStart(1f, Fade.FADE_TYPE.FADE_IN);
-        bonus.StartAnimation();
-        EngineHost.Frames(10);
-        Assert.False(image.activeSelf);
-        EngineHost.Frames(60);
-        Assert.True(image.activeSelf);
-        Assert.True(image.GetComponent<Animator>().enabled);
+        string prefs = Host.LaunchToMain();
+        SaveData.instance.SaveString(SaveData.LAST_LOGIN_DAY_KEY, System.DateTime.Now.AddDays(-1).Ticks.ToString(), true);
+        EngineHost.Quit();
 
-        bonus.SendContents();
+        Host.LaunchToMain(prefs);
+        Assert.Equal(ApplicationData.LOGINSTATE.LOGINSTATE_NEXTDAY, GameManager.instance.loginInfo);
+        GameObject image = Host.At("UICanvas/LoginBonus/RewardImage").gameObject;
+        Scenes.LoginBonusEnd();
+        Assert.True(image.activeSelf && image.GetComponent<Animator>().enabled);
         Assert.Equal(5, PurchasableCurrencyManager.instance.currencyCount);
+
+        Press("UICanvas/ParkButton");
+        Press("UICanvas/Header/HeaderBackButton");
+        Assert.Equal("Main", EngineHost.SceneName);
+        Scenes.LoginBonusEnd();
+        Assert.False(Host.At("UICanvas/LoginBonus/RewardImage").gameObject.activeSelf);
+        Assert.Equal(5, PurchasableCurrencyManager.instance.currencyCount);
+        Assert.Empty(EngineHost.Exceptions);
     }
 }

@@ -59,6 +59,24 @@ public class RunTests
     }
 
     [Fact]
+    public void StartingARunSpendsAStaminaPointAndWithNoneThePlayerStaysOnMain()
+    {
+        Host.LaunchToMain();
+        StaminaManager.instance.AddStamina(-1);   // from full, the refill timer starts
+        StaminaManager.instance.AddStamina(-4);
+        Host.Press("UICanvas/GameButton", 2);
+        Assert.Equal("Main", EngineHost.SceneName);
+        Assert.Equal(0, StaminaManager.instance.staminaCount);
+
+        StaminaManager.instance.AddStamina(1);
+        Press("UICanvas/ReadyButton");
+        Host.Press("UICanvas/ReadyPanel/StartButton", 2);
+        Assert.Equal("Game", EngineHost.SceneName);
+        Assert.Equal(0, StaminaManager.instance.staminaCount);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void ARunCatchesLosesAndEndsOnTheResult()
     {
         StartRun();
