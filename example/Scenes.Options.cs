@@ -9,6 +9,20 @@ public static partial class Scenes
 {
     static partial void MainOptions(GameObject ui, bool tutorial)
     {
+        MiddlePanelMaker maker = ui.transform.Find("MiddlePanelMaker").GetComponent<MiddlePanelMaker>();
+        GameObject option = OptionPanel();
+        Button("OptionButton", ui, () => maker.CreatePanel(option, Vector2.zero));
+
+        Audioset sound = Obj("Audioset", ui, typeof(Audioset)).GetComponent<Audioset>();
+        Button("DecideButton", ui, () => sound.PlaySe(0));
+        Button("CancelButton", ui, () => sound.PlaySe(1));
+        Obj("UserIDText", ui, typeof(Text), typeof(UserIDText));
+        Obj("FpsText", ui, typeof(Text), typeof(FpsMeasure));
+    }
+
+    /// <summary>The option panel prefab, opened by the option buttons of the main screen and the park.</summary>
+    static GameObject OptionPanel()
+    {
         GameObject support = Panel("SupportPanel", typeof(SupportPanel));
         Set(support.GetComponent<SupportPanel>(), "TimeText", Label("TimeText", support), "DataText", Label("DataText", support));
 
@@ -28,14 +42,6 @@ public static partial class Scenes
         Button("QuestionButton", option, panel.OpenQuestionPage);
         Button("TwitterButton", option, panel.OpenTwetterPage);
         Button("CacheButton", option, panel.ClearCache);
-
-        MiddlePanelMaker maker = ui.transform.Find("MiddlePanelMaker").GetComponent<MiddlePanelMaker>();
-        Button("OptionButton", ui, () => maker.CreatePanel(option, Vector2.zero));
-
-        Audioset sound = Obj("Audioset", ui, typeof(Audioset)).GetComponent<Audioset>();
-        Button("DecideButton", ui, () => sound.PlaySe(0));
-        Button("CancelButton", ui, () => sound.PlaySe(1));
-        Obj("UserIDText", ui, typeof(Text), typeof(UserIDText));
-        Obj("FpsText", ui, typeof(Text), typeof(FpsMeasure));
+        return option;
     }
 }

@@ -57,7 +57,7 @@ public static partial class Scenes
         Set(preview.GetComponent<SwipeScroll>(), "rejectDistance", 50f, "easetype", Easing.TYPE.OUT_QUAD, "_duration", 0.5, "button", preview.GetComponent<SwipeButton>());
         Set(preview.GetComponent<SwipeButton>(), "swipeScroll", preview.GetComponent<SwipeScroll>(), "countX", 2, "countY", 2, "betweenX", 720f, "betweenY", 1280f);
         Set(Obj("ParkDataManager", (Transform)null, typeof(ParkDataManager)).GetComponent<ParkDataManager>(), "toysInParkData", slotData);
-        Set(cam.AddComponent<ZoomCameraInPark>(), "zoomSize", new[] { 5f, 10f, 15f }, "sizeIndex", 1, "easetype", Easing.TYPE.OUT_QUAD, "duration", 0.5f,
+        ZoomCameraInPark zoom = Set(cam.AddComponent<ZoomCameraInPark>(), "zoomSize", new[] { 5f, 10f, 15f }, "sizeIndex", 1, "easetype", Easing.TYPE.OUT_QUAD, "duration", 0.5f,
             "rectSize", new Vector2(720, 1280), "transBG", background.GetComponent<RectTransform>(), "transPrev", preview.GetComponent<RectTransform>());
 
         Set(Obj("MainNekoFactory", (Transform)null, typeof(MainNekoFactory)).GetComponent<MainNekoFactory>(), "nekoPrefab", FriendNeko());
@@ -70,7 +70,10 @@ public static partial class Scenes
         for (int i = 0; i < 4; i++) places[i] = Obj("Place" + (i + 1), map, typeof(Image)).GetComponent<Image>();
         GameObject fish = Obj("FishGauge", header);
         Label("Num", fish);
-        Button option = Button("OptionButton", header);
+        GameObject optionPanel = OptionPanel();
+        Button option = Button("OptionButton", header, () => middle.CreatePanel(optionPanel, Vector2.zero));
+        Button("ZoomInButton", ui, () => { if (zoom.ZoomIn()) zoom.StartEasing(); });
+        Button("ZoomOutButton", ui, () => { if (zoom.ZoomOut()) zoom.StartEasing(); });
         Button recommend = Button("Recommend", ui);
         Button parkButton = Button("ParkButton", ui, manager.ChangePark);
         parkButton.gameObject.SetActive(false);
@@ -80,6 +83,8 @@ public static partial class Scenes
         Button billingButton = Button("BillingButton", ui, manager.ChageBilling);
         Button headerBack = Button("HeaderBackButton", header, manager.BackButtom);
         Button overLook = Button("OverLookButton", ui, manager.DeleteUICanvas);
+        overLook.onClick.AddListener(() => ParkDataManager.instance.Init());
+        overLook.onClick.AddListener(preview.GetComponent<ParkPreviewManager>().SetUp);
         Button overLookLogo = Button("OverLookingLogo", ui, manager.DeleteUICanvas);
         overLookLogo.gameObject.SetActive(false);
         Set(manager, "MiddlePanelMaker", middle, "PanelMaker", front, "park", park.GetComponent<RectTransform>(), "parks", parks,
@@ -150,6 +155,12 @@ public static partial class Scenes
         Set(pages, "NextArrow", Button("NextArrow", pages.gameObject, pages.PushArrowNext).gameObject, "BackArrow", Button("BackArrow", pages.gameObject, pages.PushArrowBuck).gameObject,
             "Content", content, "BottanBG", Obj("ButtonBG", pages.gameObject, typeof(Image)).GetComponent<Image>(),
             "BGImage", new[] { Blank("toy_bg_1"), Blank("toy_bg_2"), Blank("toy_bg_3"), Blank("toy_bg_4"), Blank("toy_bg_5") });
+        for (int star = 0; star < 5; star++)
+        {
+            int setstar = star;
+            // a press reaches the open panel's copy, not this prefab
+            Button("RarityTab" + (star + 1), pages.gameObject, () => GameObject.FindObjectOfType<ToyDictionaryButton>().PushPageChange(setstar));
+        }
 
         GameObject detail = Obj("Detail", panel, typeof(ToyDetail));
         GameObject image = Obj("ImageObj", detail);

@@ -308,8 +308,11 @@ public static partial class Scenes
             "middlePanelMaker", ui.transform.Find("MiddlePanelMaker").GetComponent<MiddlePanelMaker>(), "panelMaker", ui.transform.Find("PanelMaker").GetComponent<PanelMaker>());
         panelBack.onClick.AddListener(back.PushBackButton);
         GameObject guide = Obj("TutorialMainManager", (Transform)null, typeof(TutorialMainManager));
+        // the guided buttons start locked; the tutorial unlocks each at its stage
+        Button[] guided = { game, park, capsule, present, dictionary, panelBack };
+        foreach (Button button in guided) button.interactable = false;
         TutorialObjActive objActive = Set(Obj("TutorialObjActive", (Transform)null, typeof(TutorialObjActive)).GetComponent<TutorialObjActive>(),
-            "OffObj", new GameObject[0], "OnObj", new GameObject[0], "Offbutton", new[] { game, park, capsule, present, dictionary, panelBack });
+            "OffObj", new GameObject[0], "OnObj", new GameObject[0], "Offbutton", guided);
         TutorialMainManager manager = guide.GetComponent<TutorialMainManager>();
         Button start = Button("TutorialButton", ui, manager.TutorialNextButtom);
         Set(manager, "PresentButton", present, "DictinaryButton", dictionary, "GameButton", game, "ParkButton", park, "panelBackButton", panelBack,

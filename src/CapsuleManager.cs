@@ -70,6 +70,14 @@ public class CapsuleManager : MonoBehaviour {
 	}
 
 	void Awake(){
+		// The scene's price texts are filled on every visit, before a second copy destroys itself.
+		// Assumes rareCapsuleToyText is at least as long as normalCapsuleToyText, with price 0
+		// shown as normal and price 1 as rare.
+		for (int i = 0; i < normalCapsuleToyText.Length; i++) {
+			normalCapsuleToyText [i].text = string.Empty + CapsulePlaythingPrice [0];
+			rareCapsuleToyText [i].text = string.Empty + CapsulePlaythingPrice [1];
+		}
+
 		//シーンをまたいでも削除しないパッケージの作成
 		if (instance != null) {
 			Destroy (gameObject);
@@ -77,13 +85,6 @@ public class CapsuleManager : MonoBehaviour {
 		}
 		_instance = this;
 		DontDestroyOnLoad (gameObject);
-
-		// Assumes rareCapsuleToyText is at least as long as normalCapsuleToyText, with price 0
-		// shown as normal and price 1 as rare.
-		for (int i = 0; i < normalCapsuleToyText.Length; i++) {
-			normalCapsuleToyText [i].text = string.Empty + CapsulePlaythingPrice [0];
-			rareCapsuleToyText [i].text = string.Empty + CapsulePlaythingPrice [1];
-		}
 	}
 		
 

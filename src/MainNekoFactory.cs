@@ -74,6 +74,7 @@ public class MainNekoFactory : MonoBehaviour
     {
         NekoData data = nekoObj.GetComponent<NekoData>();
         data.SetPlayerNekoData(data, NekoDataManager.instance.GetNekoData(id));
+        data.nekoState = NekoData.NekoState.NEKOSTATE_CIRCLING;//うろうろさせる
         nekoAnimator.AnimatorUpdate(id);
     }
 

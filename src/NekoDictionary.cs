@@ -155,9 +155,8 @@ public class NekoDictionary : BackButton
     {
         if (GameManager.instance.gameScene == GameManager.GameScene.GAMESTATE_PARK)
         {
-            ParkSceneManager scenemanager = GameObject.Find("ParkSceneManager").GetComponent<ParkSceneManager>();
-
-            scenemanager.ChangePark();
+            // 遊び場に戻してパネルを消す
+            PushButton();
         }
         else
         {

@@ -142,6 +142,8 @@ public class CapsuleTests
         RevealAndClick();
         Assert.Equal("PlaythingCapsule", EngineHost.SceneName);
         Assert.Equal("01_home", Scenes.PlayingBGM());
+        Assert.Equal("100", Text("NormalButton", "Price"));
+        Assert.Equal("5", Text("RareButton", "Price"));
 
         // the kept manager goes with the park button, not while the return fade runs
         CapsulePlaythingButton park = GameObject.Find("ParkButton").GetComponent<CapsulePlaythingButton>();

@@ -127,6 +127,33 @@ public class ParkTests
     }
 
     [Fact]
+    public void TheMainScreensCatWanders()
+    {
+        Host.LaunchToMain();
+        Transform cat = GameObject.Find("MainPlayerNeko").transform;
+        Vector3 start = cat.position;
+        EngineHost.Frames(60);
+        Assert.NotEqual(start, cat.position);
+    }
+
+    [Fact]
+    public void InTheParkTheDictionaryBackButtonClosesItAndTheOptionButtonOpensTheOptions()
+    {
+        Host.LaunchToMain();
+        ParkSceneManager park = ToPark();
+        Press(GameObject.Find("ChoseButton"));
+        EngineHost.Frame();
+        Press(Open<NekoDictionary>("PanelMaker").transform.Find("BackButton").gameObject);
+        EngineHost.Frame();
+        Assert.Null(Open<NekoDictionary>("PanelMaker"));
+        Assert.Equal(ParkSceneManager.PARKSTATE.PARK, park.nowParkState);
+
+        Press(GameObject.Find("OptionButton"));
+        Assert.NotNull(Open<OptionPanel>("MiddlePanelMaker"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void ArrowsAndOverviewDragsMoveBetweenTheAreas()
     {
         Host.LaunchToMain();
@@ -165,6 +192,9 @@ public class ParkTests
         EngineHost.Frame();
         Assert.Single(GameObject.FindObjectsOfType<MainNekoMotion>());
         Assert.Equal(NekoData.NekoId.ID_NEKO_002, GameObject.FindObjectOfType<MainNekoMotion>().GetComponent<NekoData>().nekoId);
+        Vector3 start = GameObject.FindObjectOfType<MainNekoMotion>().transform.position;
+        EngineHost.Frames(60);
+        Assert.NotEqual(start, GameObject.FindObjectOfType<MainNekoMotion>().transform.position);
         Assert.False(GameObject.Find("Header").GetComponent<Image>().enabled);
         Assert.False(Shown("MainButton") || Shown("OverLookButton") || Shown("Signboard") || Shown("UpButton"));
         Assert.True(Shown("TouchEventHandler") && Shown("OverLookingLogo"));
@@ -227,7 +257,7 @@ public class ParkTests
         Assert.False(Shown("NextArrow"));
         Assert.True(Shown("BackArrow"));
 
-        pages.PushPageChange(1);
+        Press(pages.transform.Find("RarityTab2").gameObject);
         EngineHost.Frame();
         Assert.Equal(1, content.childCount);
         Assert.Equal("toy_Tower", content.GetChild(0).GetComponent<Image>().sprite.name);
@@ -235,7 +265,7 @@ public class ParkTests
         Assert.Equal(0, content.localPosition.x);
         Assert.False(Shown("NextArrow") || Shown("BackArrow"));
 
-        pages.PushPageChange(0);
+        Press(pages.transform.Find("RarityTab1").gameObject);
         Assert.True(Shown("NextArrow"));
         Assert.Empty(EngineHost.Exceptions);
     }
@@ -246,16 +276,21 @@ public class ParkTests
         Host.LaunchToMain();
         ToPark();
         ZoomCameraInPark zoom = GameObject.FindObjectOfType<ZoomCameraInPark>();
-        Assert.True(zoom.ZoomIn());
-        zoom.StartEasing();
+        Press(GameObject.Find("ZoomInButton"));
         EngineHost.Frames(10);
         Assert.InRange(zoom.size, 5.1f, 9.9f);
         EngineHost.Frames(30);
         Assert.Equal(5f, zoom.GetComponent<Camera>().orthographicSize);
         Assert.Equal(new Vector2(720, 1280), GameObject.Find("Background").GetComponent<RectTransform>().sizeDelta);
-        Assert.False(zoom.ZoomIn());
-        Assert.True(zoom.ZoomOut() && zoom.ZoomOut());
-        Assert.False(zoom.ZoomOut());
+        Press(GameObject.Find("ZoomInButton"));
+        EngineHost.Frames(40);
+        Assert.Equal(5f, zoom.size);
+        Press(GameObject.Find("ZoomOutButton"));
+        EngineHost.Frames(40);
+        Press(GameObject.Find("ZoomOutButton"));
+        Press(GameObject.Find("ZoomOutButton"));
+        EngineHost.Frames(40);
+        Assert.Equal(15f, zoom.size);
 
         SwipeScroll swipe = GameObject.FindObjectOfType<SwipeScroll>();
         Swipe(swipe, -200, 0);
@@ -326,9 +361,10 @@ public class ParkTests
         panel.PushchangeButton();
         Settle();
 
-        ParkDataManager.instance.Init();
-        GameObject.FindObjectOfType<ParkPreviewManager>().SetUp();
+        Press(GameObject.Find("OverLookButton"));
         Assert.Equal("toy_Cushion", GameObject.Find("PreviewToy1").GetComponent<Image>().sprite.name);
+        Press(GameObject.Find("OverLookingLogo"));
+        Settle();
 
         Tap(Slot(1));
         PickToy(ToyData.ToyID.TOY_002);

@@ -41,6 +41,7 @@ public class TutorialTests
         Scenes.TapTitle();
         Assert.Equal("TutorialMain", EngineHost.SceneName);
         Assert.Equal(Stage.TUTORIAL_1, Now);
+        Guided(null, null);
 
         // stage 2: two timed texts fading in, then the next button
         Press("UICanvas/TutorialButton", 170);
