@@ -31,12 +31,14 @@ public class CapsuleDataTable : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Always returns true at present, so callers treat every table as fully collected.
+	/// Whether every toy of this table is at its max level.
 	/// </summary>
 	public bool isFullRarityTable()
 	{
 		for (int i = 0; i < size; i++) {
-
+			if (CollectToyNum.instance.LoadToyNum (playthings [i].toyID) < ToyDataManager.instance.GetPlaythingMaxLevel (playthings [i])) {
+				return false;
+			}
 		}
 		return true;
 	}

@@ -297,6 +297,13 @@ public class CapsuleManager : MonoBehaviour {
 	{	
 		Capsule.CAPSULE_RARITY capRarity = button.rarity;
 
+		//全出し切ったカプセルは引きなおしが終わらないので引かない
+		CheckCanPlayNormalCapsule ();
+		CheckCanPlayRareCapsule ();
+		if ((capRarity == Capsule.CAPSULE_RARITY.NOMAL && isFullNormalCapsule) || (capRarity == Capsule.CAPSULE_RARITY.RARE && isFullRareCapsule)) {
+			return;
+		}
+
 		//必要な金額を取得
 		int sum = CapsulePlaythingPrice [(int)capRarity];
 		//動かす人に渡して通貨を減らす

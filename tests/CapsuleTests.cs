@@ -102,6 +102,14 @@ public class CapsuleTests
         Tap("CapsuleBanner");
         Assert.Equal("PickUpBannerPanel(Clone)", Front<Transform>("MiddlePanelMaker").name);
         Assert.Equal(5, GameObject.Find("MiddlePanelMaker").transform.childCount);
+
+        // with every toy at its max level a draw is refused, unpaid, instead of redrawing forever
+        foreach (GameObject t in Scenes.Toys) CollectToyNum.instance.AddNum(t.GetComponent<ToyData>().toyID, 99);
+        Tap("NormalButton");
+        Assert.True(System.Threading.Tasks.Task.Run(Front<CapsulePlaythingButton>("MiddlePanelMaker").YesButton).Wait(5000));
+        EngineHost.Frames(2);
+        Assert.Equal(100, PlayerDataManager.instance.fishNum);
+        Assert.Equal("PlaythingCapsule", EngineHost.SceneName);
         Assert.Empty(EngineHost.Exceptions);
     }
 
