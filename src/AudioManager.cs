@@ -101,9 +101,9 @@ public class AudioManager : MonoBehaviour {
 			Destroy(gameObject);
 		}
 
-		// Set on every Awake, even for a duplicate, so the next LateUpdate reapplies the saved
-		// volumes.
-		executeUpdate = true;
+		// Set on the kept instance on every Awake, a duplicate's included, so its next LateUpdate
+		// reapplies the saved volumes.
+		_instance.executeUpdate = true;
 	}
 	/// <summary>
 	/// SEを流す
@@ -111,7 +111,8 @@ public class AudioManager : MonoBehaviour {
 	/// <param name="name">流したいSEを指定してください</param>
 	public void PlaySE(string name,bool isLoop = false) {
 		//指定した要素を取得
-		AudioSource se = audioDicSE[name];
+		AudioSource se;
+		audioDicSE.TryGetValue (name, out se);
 
 		//値が取得できていなかったら処理を抜ける
 		if(se == null) {
@@ -132,7 +133,8 @@ public class AudioManager : MonoBehaviour {
 	public void PlayBGM(string name, bool isLoop) {
 
 		//指定した要素を取得
-		AudioSource bgm = audioDicBGM[name];
+		AudioSource bgm;
+		audioDicBGM.TryGetValue (name, out bgm);
 
 		//値が取得できていなかったら処理を抜ける
 		if(bgm == null) {
@@ -155,7 +157,8 @@ public class AudioManager : MonoBehaviour {
 		bool isPlaying = false;
 
 		//指定した要素を取得
-		AudioSource bgm = audioDicBGM[name];
+		AudioSource bgm;
+		audioDicBGM.TryGetValue (name, out bgm);
 
 		//値が取得できていなかったら処理を抜ける
 		if(bgm == null) {
@@ -179,8 +182,8 @@ public class AudioManager : MonoBehaviour {
 	/// フェードアウト
 	/// </summary>
 	public void Stop(string clipName,float fadeTime) {
-		// The fade runs from volume 1 to 0 whatever the current volume is, and leaves the source
-		// at 0 after it stops.
+		// The fade runs from the current volume to 0, and the source gets its volume back after it
+		// stops.
 		StartCoroutine(FadeOutSound(audioDicAll[clipName] , fadeTime));
 	}
 
@@ -192,10 +195,11 @@ public class AudioManager : MonoBehaviour {
 	/// <param name="fadeTime">フェード時間</param>
 	IEnumerator FadeOutSound(AudioSource source , float fadeTime ) {
 		float time = 0.0f;
+		float startVolume = source.volume;
 
 		// With fadeTime 0 the loop runs once at time 0, and 0/0 gives NaN inside Lerp.
 		while (time <= fadeTime) {
-			float volume = Mathf.Lerp (1.0f, 0.0f, time / fadeTime);
+			float volume = Mathf.Lerp (startVolume, 0.0f, time / fadeTime);
 
 			source.volume = volume;
 			time += Time.deltaTime;
@@ -204,6 +208,7 @@ public class AudioManager : MonoBehaviour {
 		}
 
 		source.Stop ();
+		source.volume = startVolume;
 	}
 	/// <summary>
 	/// SEの音量を総合的に下げる

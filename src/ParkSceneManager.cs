@@ -579,6 +579,9 @@ public class ParkSceneManager : MonoBehaviour {
                 break;
 
         }
+
+        //看板画像変更
+        Signboard.GetComponent<Image>().sprite = SignBoardImage[(int)parkNum];
     }
 
     /// <summary>

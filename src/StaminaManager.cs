@@ -125,16 +125,16 @@ public class StaminaManager : MonoBehaviour
     /// <param name="addCount"></param>
     public void AddStamina(int addCount)
     {
+        int prevCount = staminaCount;
         staminaCount += addCount;
         // Stamina never goes below 0; there is no upper cap, so gains can push it above
         // MAX_STAMINA_COUNT.
         staminaCount = staminaCount < 0 ? 0 : staminaCount;
 
         SaveData.instance.SaveInt(STAMINA_KEY, staminaCount);//スタミナデータを更新
-        // The refill timer starts only when a spend drops the count exactly to 4; spending from
-        // above the maximum or below 4 leaves the old target in place.
-        if (staminaCount == (MAX_STAMINA_COUNT - 1) && addCount < 0)
-        {//最大数から１減った時点で
+        // The refill timer starts when a spend drops the count below the maximum from at or above it.
+        if (staminaCount < MAX_STAMINA_COUNT && prevCount >= MAX_STAMINA_COUNT)
+        {//最大数から減った時点で
             recoverTime = System.DateTime.Now;
             SetRecoverTime();//回復時間の更新
         }

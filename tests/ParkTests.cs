@@ -178,6 +178,8 @@ public class ParkTests
         Drag(new Vector2(-100, 10));
         Settle();
         Assert.Equal(new Vector3(-720, -1280, 0), area.localPosition);
+        park.DeleteUICanvas();
+        Assert.Equal("signboard_4", GameObject.Find("Signboard").GetComponent<Image>().sprite.name);
         Assert.Empty(EngineHost.Exceptions);
     }
 

@@ -64,6 +64,10 @@ public class SaveAndOptionTests
     public void ASpentPointStartsTheSavedTimerAndComesBackWhenItHasPassed()
     {
         string prefs = Host.LaunchToMain();
+        StaminaManager.instance.AddStamina(-2);   // two at once from full start the timer too
+        EngineHost.Frames(2);
+        Assert.Equal(3, StaminaManager.instance.staminaCount);
+        StaminaManager.instance.AddStamina(2);
         StaminaManager.instance.AddStamina(-1);
         EngineHost.Frame();
         Assert.Equal(4, StaminaManager.instance.staminaCount);
@@ -230,6 +234,10 @@ public class SaveAndOptionTests
     public void VolumesOutliveARestartAndAFadedBGMStops()
     {
         string prefs = Host.LaunchToMain();
+        AudioManager.instance.Stop("01_home", 0.5f);
+        EngineHost.Frames(40);
+        Assert.False(AudioManager.instance.IsPlayingBGM("01_home"));
+        Assert.Equal(1f, GameObject.Find("01_home").GetComponent<AudioSource>().volume);   // ready to play again
         Press("OptionButton");
         Press("VolumeButton");
         EngineHost.Quit();
@@ -243,6 +251,7 @@ public class SaveAndOptionTests
         AudioManager.instance.Stop("01_home", 0.5f);
         EngineHost.Frames(20);
         Assert.True(AudioManager.instance.IsPlayingBGM("01_home"));
+        Assert.Equal(0f, GameObject.Find("01_home").GetComponent<AudioSource>().volume);   // muted, it fades from silence
         EngineHost.Frames(20);
         Assert.False(AudioManager.instance.IsPlayingBGM("01_home"));
     }
