@@ -71,11 +71,12 @@ public class AdfurikunManager : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// A duplicate destroyed in Awake also runs this, and hides the banner owned by the surviving
-	/// instance.
+	/// Only the kept instance hides the banner; a duplicate destroyed in Awake leaves it as it is.
 	/// </summary>
 	void OnDestroy () {
-		ShowBannerAd (false);
+		if (_instance == this) {
+			ShowBannerAd (false);
+		}
 	}
 
 

@@ -44,7 +44,7 @@ public class DestroyArea : MonoBehaviour
             yield return null;
 
             //サイズを更新
-            DestoroyCollider.size = objectSize * 5.0f * 5.0f;
+            DestoroyCollider.size = objectSize * zoomCamera2D.size * 5.0f;
         }
     }
 

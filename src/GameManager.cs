@@ -230,9 +230,8 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Call this before generating random numbers. If maxrandom comes out as 0, the % operation
-    /// throws DivideByZeroException. The product random * second can overflow int, which can give a
-    /// negative seed.
+    /// Call this before generating random numbers. The product random * second can overflow int,
+    /// which can give a negative seed.
     /// </summary>
     public void RandomInit() //上の方に書いてもいいのだけど、初期化用。乱数生成のときに呼んでおいてほしい。
     {
@@ -240,7 +239,7 @@ public class GameManager : MonoBehaviour
         int second = dt.Second;
         int random = UnityEngine.Random.Range(0,1000000);
         random = random * second;
-        int maxrandom = UnityEngine.Random.Range(0, 1000000);
+        int maxrandom = UnityEngine.Random.Range(1, 1000000);
         random = random % maxrandom;
         UnityEngine.Random.InitState(random);
     }

@@ -35,6 +35,7 @@ public class InGameManager : MonoBehaviour
 
     // リザルト値取得　ここから////////////////////////////////////////////////////
     private long _score;
+    private float scoreRemainder;  //整数にならなかったスコアの端数
     private int _captured;    
     [HideInInspector] public long CompensationScore;
 
@@ -489,10 +490,11 @@ public class InGameManager : MonoBehaviour
         float nekoNum = 100.0f * (NekoList.Count - 1);
 
         //ネコを捕獲中毎秒のスコアカウント        
-        float updateScore = nekoNum * Time.deltaTime;
+        float updateScore = nekoNum * Time.deltaTime + scoreRemainder;
 
         //アップデートの間に貯めたスコアを加算
         score += (long)updateScore;
+        scoreRemainder = updateScore - (long)updateScore;
     }
    
     //ゴールまでの距離カウント
@@ -582,7 +584,7 @@ public class InGameManager : MonoBehaviour
     void EndProcess()
     {
         //ゴールに着いたら
-        if (distance + upDistance <= 0)
+        if (distance <= 0)
         {
             for (int i = 0; i < NekoList.Count; i++)
             {

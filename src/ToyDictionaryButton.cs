@@ -33,7 +33,8 @@ public class ToyDictionaryButton : MonoBehaviour {
         if(pageScrollCs.pageIndex == 0)
         {
             pageScrollCs.BackArrow.SetActive(false);
-        }else if(pageScrollCs.pageIndex == -pageScrollCs.sizehikaku)
+        }
+        if(pageScrollCs.pageIndex == -pageScrollCs.sizehikaku)
         {
             pageScrollCs.NextArrow.SetActive(false);
         }

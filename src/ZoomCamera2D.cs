@@ -58,6 +58,11 @@ public class ZoomCamera2D : MonoBehaviour {
         {
             // Moves 0.01 per frame, so the zoom speed depends on frame rate.
             size = size - sizeChange;
+            //計算結果を過ぎたら止める
+            if (size < sizeMax)
+            {
+                size = sizeMax;
+            }
             //最小値を割ったら
             if (size < cameraSizeMin)
             {
@@ -67,6 +72,11 @@ public class ZoomCamera2D : MonoBehaviour {
         else if(sizeMax > size)
         {
             size = size + sizeChange;
+            //計算結果を過ぎたら止める
+            if (size > sizeMax)
+            {
+                size = sizeMax;
+            }
             //最大値を超えたら
             if(size > cameraSizeMax)
             {

@@ -308,6 +308,13 @@ public class RunTests
         Assert.Equal("4", Shown("Canvas/NekoSpeedText"));
         ZoomCamera2D zoom = GameObject.Find("Main Camera").GetComponent<ZoomCamera2D>();
         Assert.True(zoom.size > 5f);
+        float settled = zoom.size;
+        long score = Run.score;
+        EngineHost.Frames(59);
+        Assert.Equal(settled, zoom.size);   // the zoom stops on its target
+        EngineHost.Frame();
+        Assert.Equal(new Vector2(3f, 1.5f) * zoom.size * 5f, GameObject.Find("DestroyArea").GetComponent<BoxCollider2D>().size);
+        Assert.InRange(Run.score - score, 99, 101);   // 100 a second for one cat
         Assert.Equal(zoom.size.ToString(), Shown("Canvas/CameraDistanceText"));
         int distance = (int)Run.distance;
         Assert.Equal("number_" + distance % 10, Shown("Canvas/Distance0"));
