@@ -131,12 +131,12 @@ public class FiverBarManager : MonoBehaviour
             }
         }
 
-        // Only the image is set to 0.8 here, while fiverGauge stays 0, so the first
-        // UpdateFiverGauge call overwrites the bonus fill with the real gauge value.
+        // A lucky start begins the gauge at 0.8.
         fiverGauge = 0;
         fiverImage.fillAmount = fiverGauge;
         if (ProbabilityCalclator.DetectFromPercent(_LuckValue) == true)
         {
+            fiverGauge = 0.8f;
             fiverImage.fillAmount = 0.8f;
         }
 

@@ -32,11 +32,11 @@ public class MapFactory : MonoBehaviour
             float y = (ySize * (i / xCount));
 
             // 地形用のインスタンスを生成
-            GameObject mass = Instantiate(mapGameObject[0], new Vector3(xPos + x, yPos - y), Quaternion.identity) as GameObject;
+            GameObject mass = Instantiate(mapGameObject[obstacleNum], new Vector3(xPos + x, yPos - y), Quaternion.identity) as GameObject;
 
             // インスタンスの名前をリストから
             // 取得した名前に設定
-            mass.name = mapGameObject[0].name;
+            mass.name = mapGameObject[obstacleNum].name;
         }
     }
 }

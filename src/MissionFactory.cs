@@ -69,7 +69,7 @@ public class MissionFactory : MonoBehaviour
             if (timeleft <= 0.0f)
             {
                 //同一のものは選出しない
-                Random.InitState(42);
+                GameManager.instance.RandomInit();
                 var rand = Random.Range(0, MissionNumList.Count);
                 var randNum = MissionNumList[rand];
                 for(int i = 0;i< MissionDataObj.Length;i++)

@@ -197,9 +197,10 @@ public class NekoMotion : MonoBehaviour
 
     private void PlayerUpdate()
     {
-        // Refills only while Dash is released, not fatigued and below the full gauge. Example with
-        // stamina 4 at 60 fps: each frame adds about 0.0167 + 0.0042 ≈ 0.021.
-        if(!fatigueFlag && !CrossPlatformInputManager.GetButton("Dash") && dashTime < nekoDataCs.getStamina() + 1 + SkillManager.instance.StaminaUpValue){
+        // Refills only while Dash is released and not dashing (the debug space key), not fatigued
+        // and below the full gauge. Example with stamina 4 at 60 fps: each frame adds about
+        // 0.0167 + 0.0042 ≈ 0.021.
+        if(!fatigueFlag && !CrossPlatformInputManager.GetButton("Dash") && !DashFlag && dashTime < nekoDataCs.getStamina() + 1 + SkillManager.instance.StaminaUpValue){
             if(fatigueFlag){
                 if (fatiguetime == 0){
                     dashTime += (Time.deltaTime + Time.deltaTime / nekoDataCs.getStamina()) * 2;
@@ -586,7 +587,7 @@ public class NekoMotion : MonoBehaviour
                 break;
 
             case NekoData.NekoState.NEKOSTATE_GETAWAY:
-                NekoCtrclingUpdate();
+                NekoGetawayUpdate();
                 break;
 
             case NekoData.NekoState.NEKOSTATE_PLUNGING:

@@ -11,6 +11,7 @@ public class ObstacleData : MonoBehaviour
     private string _bundleName;
     [SerializeField]
     private Sprite _spriteImage;
+    [SerializeField]
     private Image _image;
 
     public string obstacleName
@@ -54,8 +55,7 @@ public class ObstacleData : MonoBehaviour
     }
 
     /// <summary>
-    /// _image is never assigned here, so Copy and GetObstacleImage need it set before use or they
-    /// throw.
+    /// Shows the copied sprite on the serialized _image.
     /// </summary>
     public void Copy(ObstacleData data)
     {

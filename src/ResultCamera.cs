@@ -75,7 +75,7 @@ public class ResultCamera : MonoBehaviour {
             isFirst = false;
 
             x = Mathf.Abs(target2.position.x - target3.position.x);
-            y = Mathf.Abs(target2.position.y - target3.position.y);
+            y = target3.position.y - target2.position.y;
 
             x = x / acceleration;
             y = y / acceleration;

@@ -88,12 +88,14 @@ public class SwipeManager : MonoBehaviour
         //x座標,y座標について始点と終点を比較して
         float distance_x = touchEndPos.x - touchStartPos.x;
         float distance_y = touchEndPos.y - touchStartPos.y;
+        //どの向きにも足りなければ何もしない
+        direction = DIRECTION.NO_FLICK;
 
         //y座標よりx座標が大きい、それはほぼ横入力しかありえないから
         if (Mathf.Abs(distance_y) < Mathf.Abs(distance_x))
         {
             // Along the dominant axis the drag must exceed move (default 30) as well, e.g. dx = 25
-            // with dy = 5 sets no new direction.
+            // with dy = 5 gives no direction.
             if (move < distance_x)
             {
                 //右側

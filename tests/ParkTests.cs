@@ -295,6 +295,9 @@ public class ParkTests
         Assert.Equal(15f, zoom.size);
 
         SwipeScroll swipe = GameObject.FindObjectOfType<SwipeScroll>();
+        Swipe(swipe, 100, 100);   // on the diagonal no direction wins
+        EngineHost.Frames(40);
+        Assert.Equal(new Vector3(0, 0, 0), swipe.transform.localPosition);
         Swipe(swipe, -200, 0);
         EngineHost.Frames(10);
         Assert.InRange(swipe.transform.localPosition.x, -719f, -1f);

@@ -208,6 +208,15 @@ public class RunTests
         Assert.Equal(new[] { "Obstacle" }, GameObject.FindGameObjectsWithTag("Obstacle").Select(o => o.name));
         EngineHost.Frames(60);
         Assert.True(GameObject.Find("Mission1") == null ^ GameObject.Find("Mission2") == null);
+
+        // a stray getting away turns from the player in its range
+        NekoMotion away = Stray().GetComponent<NekoMotion>();
+        away.GetComponent<NekoData>().nekoState = NekoData.NekoState.NEKOSTATE_GETAWAY;
+        away.transform.position = Player.transform.position + new Vector3(50, 0, 0);
+        away.direction = new Vector2(-1, 0);
+        away.PlungingGetawayfrag = true;
+        EngineHost.Frames(120);
+        Assert.True(away.GetComponent<Rigidbody2D>().velocity.x > 0);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -372,6 +381,21 @@ public class RunTests
         EngineHost.Frames(60);
         Assert.Equal("number_1", Shown("Canvas/UpDistance/Num0"));
         Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void TheMapTakesEachTileFromAllItsPrefabs()
+    {
+        EngineHost.Reset();
+        Random.InitState(7);
+        GameObject factory = new GameObject("MapFactory");
+        factory.SetActive(false);
+        MapFactory map = factory.AddComponent<MapFactory>();
+        map.mapGameObject = new[] { EngineHost.CreatePrefab("Grass"), EngineHost.CreatePrefab("Sand") };
+        map.yCount = 1;
+        factory.SetActive(true);
+        Assert.NotNull(GameObject.Find("Grass"));
+        Assert.NotNull(GameObject.Find("Sand"));
     }
 
     [Fact]
