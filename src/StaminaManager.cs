@@ -132,7 +132,8 @@ public class StaminaManager : MonoBehaviour
         staminaCount = staminaCount < 0 ? 0 : staminaCount;
 
         SaveData.instance.SaveInt(STAMINA_KEY, staminaCount);//スタミナデータを更新
-        // The refill timer starts when a spend drops the count below the maximum from at or above it.
+        // The refill timer starts when a spend drops the count below the maximum from at or above
+        // it.
         if (staminaCount < MAX_STAMINA_COUNT && prevCount >= MAX_STAMINA_COUNT)
         {//最大数から減った時点で
             recoverTime = System.DateTime.Now;
