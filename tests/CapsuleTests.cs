@@ -106,7 +106,9 @@ public class CapsuleTests
         // with every toy at its max level a draw is refused, unpaid, instead of redrawing forever
         foreach (GameObject t in Scenes.Toys) CollectToyNum.instance.AddNum(t.GetComponent<ToyData>().toyID, 99);
         Tap("NormalButton");
-        Assert.True(System.Threading.Tasks.Task.Run(Front<CapsulePlaythingButton>("MiddlePanelMaker").YesButton).Wait(5000));
+        System.Threading.Thread draw = new System.Threading.Thread(Front<CapsulePlaythingButton>("MiddlePanelMaker").YesButton) { IsBackground = true };
+        draw.Start();
+        Assert.True(draw.Join(5000));
         EngineHost.Frames(2);
         Assert.Equal(100, PlayerDataManager.instance.fishNum);
         Assert.Equal("PlaythingCapsule", EngineHost.SceneName);
